@@ -78,32 +78,32 @@ namespace MathLib
             {
                 // LastIndexOf removes only the final unit word, so "Twenty One" becomes "Twenty
                 // First".
-                Result = Result.Remove(Result.LastIndexOf("One")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("One"));
                 Result += "First";
             }
             else if (Result.EndsWith("Two"))
             {
-                Result = Result.Remove(Result.LastIndexOf("Two")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("Two"));
                 Result += "Second";
             }
             else if (Result.EndsWith("Three"))
             {
-                Result = Result.Remove(Result.LastIndexOf("Three")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("Three"));
                 Result += "Third";
             }
             else if (Result.EndsWith("Five"))
             {
-                Result = Result.Remove(Result.LastIndexOf("Five")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("Five"));
                 Result += "Fifth";
             }
             else if (Result.EndsWith("Eight"))
             {
-                Result = Result.Remove(Result.LastIndexOf("Eight")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("Eight"));
                 Result += "Eighth";
             }
             else if (Result.EndsWith("Nine"))
             {
-                Result = Result.Remove(Result.LastIndexOf("Nine")).Trim();
+                Result = Result.Remove(Result.LastIndexOf("Nine"));
                 Result += "Ninth";
             }
             else
@@ -146,7 +146,7 @@ namespace MathLib
                 // becomes "One Hundred and Five".
                 if (words != "")
                     words += "and ";
-                var unitsMap = new[] { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Eleven", "Twelve", "Thirteen", "Fourteen", "Fifteen", "Sixteen", "Seventeen", "Eighteen", "NINETEEN" };
+                var unitsMap = new[] { "Zero", "One", "Two", "Three", "Four", "Five", "Six", "Seven", "Eight", "Nine", "Ten", "Eleven", "Twelve", "Thirteen", "Fourteen", "Fifteen", "Sixteen", "Seventeen", "Eighteen", "Nineteen" };
                 var tensMap = new[] { "Zero", "Ten", "Twenty", "Thirty", "Forty", "Fifty", "Sixty", "Seventy", "Eighty", "Ninety" };
 
                 if (number < 20)

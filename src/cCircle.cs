@@ -33,7 +33,7 @@ namespace MathLib
         // Lift aStart by a full turn so the difference below is measured in one direction, which
         // decides which side of each tangent the centre lies on.
         if (aStart < aBack)
-          aStart += (2d * Math.PI);
+          aStart.dValue += (2d * Math.PI);
         cLine lStart, lBack;
         // A difference above PI means the turn is to one side, so each tangent is offset a quarter
         // turn the other way from the opposite case.

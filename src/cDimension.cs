@@ -184,12 +184,10 @@ namespace MathLib
             oText.iPrecision = textPrecision;
             BasicCalc();
         }
-        /// <summary>
-        /// pS and pE are not set here, so the alignment check in CreateBasePolyShape runs against
-        /// whatever points the base class holds.
-        /// </summary>
         public cDimension(cPoint p1, cPoint p2, cPolyShape myAlignment,  double VerOffsetTextDist)
         {
+            pS = p1.Clone() as cPoint;
+            pE = p2.Clone() as cPoint;
             dVerOffsetTextDist = VerOffsetTextDist;
             alignment = myAlignment;
             BasicCalc();
@@ -227,20 +225,21 @@ namespace MathLib
         public virtual void CreateBasePolyShape()
         {
             // The alignment is only used when it contains both points; it is then trimmed or
-            // extended in place, so the caller's shape changes.
+            // extended in place, so the caller's shape changes. Each call starts a new base poly
+            // shape.
+            basePolyShape = new cPolyShape();
             if (alignment != null && alignment.Contains(pS) && alignment.Contains(pE))
             {
                 alignment.TrimOrExtend(pS, pE);
-                basePolyShape = alignment as cPolyShape;
+                if (alignment is cPolyShape) basePolyShape = alignment as cPolyShape;
+                else basePolyShape.oShapeList.Add(alignment);
             }
             else
             {
                 alignment = new cLine(pS, pE);
-                // Adds to the existing list without clearing it, so a second call (Update, MoveTo)
-                // leaves old lines in the base poly shape.
                 basePolyShape.oShapeList.Add(alignment);
-                basePolyShape.Update();
             }
+            basePolyShape.Update();
             dLen = basePolyShape.dLen;
         }
 
@@ -251,6 +250,7 @@ namespace MathLib
             cShape tailRightLine;
             cPolyShape PolyShapeToOffset;
             string TextToShow;
+            oShapeList = new List<cShape>();
 
             // Only a positive offset is applied here; zero or negative uses an unshifted clone,
             // and the sign is handled later by the extension lines.
@@ -292,12 +292,13 @@ namespace MathLib
             { //Just break the shape at the arrow points
                 if (Math.Abs(dHorOffsetTextDist) < (PolyShapeToOffset.dLen / 2))
                 { //Small text offset
-                    // The offset line is cut around the middle at 0.75 of the text length on each
-                    // side, which leaves a gap for the text. It is reversed before the second cut
-                    // so FirstOrDefault returns the piece from the other end.
-                    tailLeftLine = PolyShapeToOffset.Break(PolyShapeToOffset.GetPoint(PolyShapeToOffset.dLen / 2 + dVerOffsetTextDist - (0.75) * oText.dLen)).FirstOrDefault();
+                    // The offset line is cut at 0.75 of the text length on each side of the text
+                    // centre, which leaves a gap for the text. It is reversed for the second cut so
+                    // FirstOrDefault returns the piece from the other end, then turned back.
+                    tailLeftLine = PolyShapeToOffset.Break(PolyShapeToOffset.GetPoint(PolyShapeToOffset.dLen / 2 + dHorOffsetTextDist - (0.75) * oText.dLen)).FirstOrDefault();
                     PolyShapeToOffset.Reverse();
-                    tailRightLine = PolyShapeToOffset.Break(PolyShapeToOffset.GetPoint(PolyShapeToOffset.dLen / 2 + dVerOffsetTextDist + (0.75) * oText.dLen)).FirstOrDefault();
+                    tailRightLine = PolyShapeToOffset.Break(PolyShapeToOffset.GetPoint(PolyShapeToOffset.dLen / 2 - dHorOffsetTextDist - (0.75) * oText.dLen)).FirstOrDefault();
+                    PolyShapeToOffset.Reverse();
                 }
                 else
                 { //large text offset: don't break
@@ -311,8 +312,6 @@ namespace MathLib
             }
 
             oText.Update();
-            // Parts are only ever appended, so Compose called again through MoveText adds a second
-            // set beside the first.
             oShapeList.Add(oText);
             oShapeList.Add(tailLeftLine);
             oShapeList.Add(tailRightLine);
@@ -479,13 +478,11 @@ namespace MathLib
             dVerOffsetTextDist = VerOffsetTextDist;
             BasicCalc();
         }
-        /// <summary>
-        /// pS and pE are not set, so TrimOrExtend cuts the alignment at whatever points the base
-        /// class holds.
-        /// </summary>
         public cAlongDimension(cPoint p1, cPoint p2, cShape myAlignment)
         {
             alignment = myAlignment;
+            pS = p1.Clone() as cPoint;
+            pE = p2.Clone() as cPoint;
             BasicCalc();
         }
         public cAlongDimension(cPoint p1, cPoint p2, cShape myAlignment, double VerOffsetTextDist)
@@ -523,6 +520,7 @@ namespace MathLib
 
         public virtual void CreateBasePolyShape()
         {
+            basePolyShape = new cPolyShape();
             if (alignment != null)
             { //we just need to break it
                 cShape BrokenShape = alignment.Clone();
@@ -549,6 +547,7 @@ namespace MathLib
             string TextToShow;
             cLine extensionLine1, extensionLine2;
             cShape PolyShapeToOffset;
+            oShapeList = new List<cShape>();
 
             // The offset distance is always positive and the sign picks the side: a left normal
             // for positive, the opposite side for negative.
@@ -619,10 +618,6 @@ namespace MathLib
         {
             MoveText(offsetDist, 0);
         }
-        /// <summary>
-        /// Compose adds parts without clearing oShapeList, so each call here adds another text,
-        /// line and extension set.
-        /// </summary>
         public void MoveText(double verOffsetDist, double horOffsetDist)
         {
             dVerOffsetTextDist = verOffsetDist;

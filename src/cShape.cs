@@ -417,10 +417,11 @@ namespace MathLib
         /// </summary>
         protected cPoint TrimPoint(cPoint p, bool bExtend)
         {
+            if (!bExtend)
+                return NearestPointTo(p);
             cPoint pProj = new cPoint();
-            if (ProjectionOf(p, ref pProj) || bExtend)
-                return pProj;
-            return NearestPointTo(p);
+            ProjectionOf(p, ref pProj);
+            return pProj;
         }
 
         protected void CopyAttributesTo(cShape shpNew)

@@ -71,9 +71,10 @@ namespace MathLib
 
             string Result = "";
             Result = ConvertNumbertoWords(number);
-            // The trailing backslash trim and the later suffix checks assume the word form ends in
-            // a unit word such as "One" or "Two". All other endings just get "th".
-            Result = Result.TrimEnd('\\');
+            // The trailing backslash and space trim leaves the word form ending in its last word
+            // for the suffix checks below. Twelve and the tens change their ending; all other
+            // endings just get "th".
+            Result = Result.TrimEnd('\\', ' ');
             if (Result.EndsWith("One"))
             {
                 // LastIndexOf removes only the final unit word, so "Twenty One" becomes "Twenty
@@ -105,6 +106,16 @@ namespace MathLib
             {
                 Result = Result.Remove(Result.LastIndexOf("Nine"));
                 Result += "Ninth";
+            }
+            else if (Result.EndsWith("Twelve"))
+            {
+                Result = Result.Remove(Result.LastIndexOf("Twelve"));
+                Result += "Twelfth";
+            }
+            else if (Result.EndsWith("y"))
+            {
+                Result = Result.Remove(Result.Length - 1);
+                Result += "ieth";
             }
             else
             {
@@ -433,7 +444,7 @@ namespace MathLib
 
 
                     }
-                    else if (ind == 0)
+                    else if (ind == 0 && ShapeList.Count > 1)
                     {
                         cShape next = ShapeList[ind + 1];
                         if (next.iShape_type == 7)
@@ -445,7 +456,7 @@ namespace MathLib
 
                         }
                     }
-                    else // last index
+                    else if (ind > 0) // last index
                     {
                         cShape prev = ShapeList[ind - 1];
                         if (prev.iShape_type == 7)

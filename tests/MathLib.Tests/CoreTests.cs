@@ -102,6 +102,11 @@ namespace MathLib.Tests
             Assert.Equal("Twenty First", 21.ToOrdinal());
             Assert.Equal("Second", 2.ToOrdinal());
             Assert.Equal("Fourth", 4.ToOrdinal());
+            Assert.Equal("One Hundredth", 100.ToOrdinal());
+            Assert.Equal("One Thousandth", 1000.ToOrdinal());
+            Assert.Equal("Twelfth", 12.ToOrdinal());
+            Assert.Equal("Twentieth", 20.ToOrdinal());
+            Assert.Equal("Thirty Second", 32.ToOrdinal());
         }
 
         [Fact]

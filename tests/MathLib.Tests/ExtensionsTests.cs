@@ -71,6 +71,10 @@ namespace MathLib.Tests
             cPolyShape merged = Assert.IsType<cPolyShape>(Assert.Single(shapes.MergeSmallShapes(0.5)));
             Assert.Equal(3, merged.oShapeList.Count);
             Assert.Equal(10, merged.dLen, 8);
+            cLine small = new cLine(0, 0, 0.1, 0);
+            Assert.Same(small, Assert.Single(new List<cShape> { small }.MergeSmallShapes(0.5)));
+            shapes[2] = new cPolyShape(new List<cPoint> { new cPoint(5.1, 0), new cPoint(5.3, 0) });
+            Assert.Equal(5.3, Assert.Single(shapes.MergeSmallShapes(0.5)).dLen, 8);
         }
     }
 

@@ -133,10 +133,9 @@ namespace MathLib
         }
         public static bool operator !=(cAzimuth Az1, cAzimuth Az2)
         {
-            // These operators return false when either side is null, so for null both == and !=
-            // can be false.
+            // When either side is null, they are unequal unless both are null.
             if ((Az1 == null) || (Az2 == null))
-                return false;
+                return (object)Az1 != (object)Az2;
 
             return (Math.Abs(Az1.dValue - Az2.dValue) > Math.Pow(10, -cConstants.DGforAzimuth));
         }
@@ -451,7 +450,7 @@ namespace MathLib
             Az2.FixAzimuth();
 
             double a = dValue - Az2.dValue;
-            if (Math.Abs(a % (Math.PI / 2)) < cConstants.Accuracy)
+            if (Math.Abs(Math.IEEERemainder(a, Math.PI / 2)) < cConstants.Accuracy)
                 bSuccess = true;
 
             return bSuccess;

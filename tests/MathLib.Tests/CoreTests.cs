@@ -20,6 +20,7 @@ namespace MathLib.Tests
         {
             Assert.True(new cAzimuth(0.00001).IsEqual(new cAzimuth(2 * Math.PI - 0.00001)));
             Assert.False(new cAzimuth(0.1).IsEqual(new cAzimuth(0.2)));
+            Assert.True(new cAzimuth(0.1) != null);
         }
 
         [Fact]

@@ -98,6 +98,7 @@ namespace MathLib.Tests
             Assert.Equal(Math.PI / 2, new cLine(new cPoint(0, 0), new cAzimuth(0)).GetIncludedAngleWith(new cLine(new cPoint(0, 0), new cAzimuth(Math.PI / 2))), 10);
             Assert.Equal(0.04, new cLine(0, 0, 100, -4).GetIncludedAngleWith(new cLine(0, 0, 1, 0)), 3);
             Assert.True(new cLine(0, 0, 0, 3).IsPerpedicular(new cLine(0, 3, 4, 3)));
+            Assert.True(new cLine(0, 0, -1, 3).IsPerpedicular(new cLine(-1, 3, -4, 2)));
         }
 
         [Fact]

@@ -281,8 +281,9 @@ namespace MathLib
       {
         node = lResult[i];
         // The other shape's routine returns nodes with itself as shape A; swap A and B so this
-        // circle comes first.
-        lResult[i] = new strIntersectionNode(node.intersectionPoint,
+        // circle comes first. Nodes that already list this circle first stay as they are.
+        if (!ReferenceEquals(node.shapeA, this))
+          lResult[i] = new strIntersectionNode(node.intersectionPoint,
                                                         node.shapeB,
                                                         node.onShapeBFlag,
                                                         node.shapeA,
@@ -396,9 +397,9 @@ namespace MathLib
     {
       cCircle cNew;
       // Unequal scale factors would give an ellipse, so the larger factor is used for the radius.
-      // The centre is not scaled.
+      // The centre is not scaled; the copy gets its own centre point.
       double newRadius = dR * Math.Max(scaleX, scaleY);
-      cNew = new cCircle(pS, newRadius);
+      cNew = new cCircle(pS.Clone(), newRadius);
       cNew.oColor = oColor;
       cNew.oLinetype = oLinetype;
       return cNew;

@@ -90,8 +90,10 @@ namespace MathLib.Tests
         [Fact]
         public void TwoCirclesMeetTwice()
         {
-            List<strIntersectionNode> nodes = new cCircle(new cPoint(0, 0), 5).IntersectionWith(new cCircle(new cPoint(8, 0), 5));
+            cCircle A = new cCircle(new cPoint(0, 0), 5);
+            List<strIntersectionNode> nodes = A.IntersectionWith(new cCircle(new cPoint(8, 0), 5));
             Assert.Equal(2, nodes.Count);
+            Assert.All(nodes, n => Assert.Same(A, n.shapeA));
             Assert.Contains(nodes, n => n.intersectionPoint.IsEqual(new cPoint(4, 3)));
             Assert.Contains(nodes, n => n.intersectionPoint.IsEqual(new cPoint(4, -3)));
         }
@@ -159,13 +161,20 @@ namespace MathLib.Tests
             Assert.All(nodes, n => Assert.Same(C, n.shapeA));
             Assert.Contains(nodes, n => n.intersectionPoint.IsEqual(new cPoint(Math.Sqrt(0.75), 0.5)));
             Assert.Contains(nodes, n => n.intersectionPoint.IsEqual(new cPoint(-Math.Sqrt(0.75), 0.5)));
+            cTransitionCurve curve = new cTransitionCurve { oPolyshape = clothoid.oPolyshape };
+            nodes = C.IntersectionWith(curve);
+            Assert.Equal(2, nodes.Count);
+            Assert.All(nodes, n => Assert.Same(C, n.shapeA));
         }
 
         [Fact]
         public void CopyScaleAndFlatten()
         {
             Geometry.AssertPoint(2, 0, C.CopyTo(2, new cAzimuth(0)).pCen);
-            Assert.Equal(3, C.Scale(2, 3, 0).dR);
+            cShape scaled = C.Scale(2, 3, 0);
+            Assert.Equal(3, scaled.dR);
+            scaled.MoveTo(2, 1);
+            Geometry.AssertPoint(0, 0, C.pCen);
             cCircle raised = new cCircle(new cPoint(1, 1, 5), 1);
             raised.Flatten();
             Assert.Equal(0, raised.pCen.dZ);

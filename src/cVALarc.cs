@@ -223,7 +223,7 @@ namespace MathLib
           {
             // Newton-like search starting at mid-length: each step moves by the distance off the
             // current normal, toward the side the point is on, for at most 100 iterations, with
-            // the length clamped to [0, dLen].
+            // the length clamped to [0, dHLen].
             temp_length = dLen/2;
             distance = 1;
             int i = 0;
@@ -244,8 +244,8 @@ namespace MathLib
                   temp_length = temp_length + distance;
                 if (temp_length < 0)
                   temp_length = 0;
-                else if (temp_length > this.dLen)
-                  temp_length = this.dLen;
+                else if (temp_length > this.dHLen)
+                  temp_length = this.dHLen;
               }
               i++;
             }
@@ -290,9 +290,10 @@ namespace MathLib
         // The start grade is used before T1 and the end grade after it.
         double aToUse = length < T1value ? oAzS.dValue : oAzE.dValue;
         double dtanAzH = Math.Round(Math.Tan(aToUse), 5);
-        // The slope drops linearly by length/dR along the curve.
-        double dTanAz = dtanAzH - (length / dR);
-        azToReturn = new cAzimuth(dTanAz);
+        // As in the point formula, the slope changes linearly by length/dR from the start, or by
+        // (length - dHLen)/dR from the end; X runs westward, so it is added to the slope in X.
+        double dTanAz = dtanAzH + ((length < T1value ? length : length - dHLen) / dR);
+        azToReturn = new cAzimuth(Math.Atan(dTanAz));
       }
       if (this.bReverseFlag)
         azToReturn += Math.PI;
@@ -323,8 +324,8 @@ namespace MathLib
     {
       double azT, Xr, Yz;
       cPoint ptr = null;
-      // A zero radius or zero length returns the origin, not pS.
-      if (Math.Abs(dRad) > cConstants.Accuracy && Math.Abs(dL) > cConstants.Accuracy)
+      // A zero radius returns the origin; a zero length gives the start point.
+      if (Math.Abs(dRad) > cConstants.Accuracy)
       {
         if (dL < T1value)
         {

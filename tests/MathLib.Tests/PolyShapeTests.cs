@@ -169,8 +169,17 @@ namespace MathLib.Tests
         {
             cVALarc curve = NewCurve();
             Geometry.AssertPoint(0, 3.55, curve.GetPoint(30));
+            Geometry.AssertPoint(30, 2.8, curve.GetPoint(0));
             Assert.Equal(3.55, curve.GetYo(0), 6);
             Assert.Equal(3.2875, curve.GetYo(15), 6);
+        }
+
+        [Fact]
+        public void TangentSlopeFollowsTheParabolaOnEitherSideOfT1()
+        {
+            cVALarc curve = NewCurve();
+            Assert.Equal(-0.025, Math.Tan(curve.GetAzimuth(15).dValue), 6);
+            Assert.Equal(0.005, Math.Tan(curve.GetAzimuth(45).dValue), 6);
         }
 
         [Fact]
@@ -179,8 +188,9 @@ namespace MathLib.Tests
             cVALarc curve = NewCurve();
             cPoint p = new cPoint();
             Assert.True(curve.ProjectionOf(new cPoint(15, 10), ref p));
-            Assert.InRange(p.dX, 14, 16);
-            Assert.Equal(curve.GetYo(p.dX), p.dY, 4);
+            Geometry.AssertPoint(14.8334, 3.2917, p, 3);
+            Assert.True(curve.ProjectionOf(new cPoint(-30, 10), ref p));
+            Geometry.AssertPoint(-29.8689, 3.4026, p, 3);
             Assert.False(curve.ProjectionOf(new cPoint(-60, 3), ref p));
         }
     }

@@ -252,9 +252,9 @@ namespace MathLib
             string TextToShow;
             oShapeList = new List<cShape>();
 
-            // Only a positive offset is applied here; zero or negative uses an unshifted clone,
-            // and the sign is handled later by the extension lines.
-            if (dVerOffsetTextDist > 0) PolyShapeToOffset = basePolyShape.Offset(dVerOffsetTextDist) as cPolyShape;
+            // A positive offset moves the dimension line to the left, a negative one to the right;
+            // zero uses an unshifted clone.
+            if (dVerOffsetTextDist != 0) PolyShapeToOffset = basePolyShape.Offset(dVerOffsetTextDist) as cPolyShape;
             else PolyShapeToOffset = basePolyShape.Clone() as cPolyShape;
 
             // A precision of -1 or less switches to the override text even when it is empty.
@@ -284,8 +284,8 @@ namespace MathLib
             // tail.
             if (oText.dLen > dLen)
             { //flip the arrows because the text is wider than the shape
-                tailLeftLine = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, dVerOffsetTextDist), PolyShapeToOffset.oAzS.Reverse(), oText.dFontHeight);
-                tailRightLine = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, dVerOffsetTextDist), PolyShapeToOffset.oAzE, oText.dFontHeight);
+                tailLeftLine = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzS.Reverse(), oText.dFontHeight);
+                tailRightLine = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzE, oText.dFontHeight);
                 oText.pS.MoveTo(oText.pS, tailRightLine.pE.CalcPolarCoords(PolyShapeToOffset.oAzE, 0.5 * oText.dFontHeight));
             }
             else
@@ -306,8 +306,8 @@ namespace MathLib
                     // from the nearer end out to the text; e.g. length 10 with offset 8 gives a
                     // leader of 3.
                     tailLeftLine = PolyShapeToOffset;
-                    if (dHorOffsetTextDist > 0) tailRightLine = new cLine(basePolyShape.pE, PolyShapeToOffset.oAzE, dHorOffsetTextDist - PolyShapeToOffset.dLen / 2);
-                    else tailRightLine = new cLine(basePolyShape.pS, PolyShapeToOffset.oAzS + Math.PI, Math.Abs(dHorOffsetTextDist) - PolyShapeToOffset.dLen / 2);
+                    if (dHorOffsetTextDist > 0) tailRightLine = new cLine(PolyShapeToOffset.pE, PolyShapeToOffset.oAzE, dHorOffsetTextDist - PolyShapeToOffset.dLen / 2);
+                    else tailRightLine = new cLine(PolyShapeToOffset.pS, PolyShapeToOffset.oAzS + Math.PI, Math.Abs(dHorOffsetTextDist) - PolyShapeToOffset.dLen / 2);
                 }
             }
 
@@ -320,21 +320,21 @@ namespace MathLib
             cLine extensionLine1;
             cLine extensionLine2;
             // Each extension line runs one font height past the offset line on the far side and
-            // one font height past the measured point on the near side; a negative offset
-            // lengthens the near part by the size of that offset.
+            // one font height past the measured point on the near side; with a negative offset the
+            // dimension line lies on the right, so the two sides swap.
             if (dVerOffsetTextDist > 0)
             {
                 extensionLine1 = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + Math.PI / 2, oText.dFontHeight + dVerOffsetTextDist),
                                            this.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + 3.0 * Math.PI / 2.0, oText.dFontHeight));
-                extensionLine2 = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzS + Math.PI / 2, oText.dFontHeight + dVerOffsetTextDist),
-                                           this.pE.CalcPolarCoords(PolyShapeToOffset.oAzS + 3.0 * Math.PI / 2.0, oText.dFontHeight));
+                extensionLine2 = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + Math.PI / 2, oText.dFontHeight + dVerOffsetTextDist),
+                                           this.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + 3.0 * Math.PI / 2.0, oText.dFontHeight));
             }
             else
             { //there is offset in the other direction
                 extensionLine1 = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + Math.PI / 2, oText.dFontHeight),
                                            this.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + 3.0 * Math.PI / 2.0, oText.dFontHeight + Math.Abs(dVerOffsetTextDist)));
-                extensionLine2 = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzS + Math.PI / 2, oText.dFontHeight),
-                                           this.pE.CalcPolarCoords(PolyShapeToOffset.oAzS + 3.0 * Math.PI / 2.0, oText.dFontHeight + Math.Abs(dVerOffsetTextDist)));
+                extensionLine2 = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + Math.PI / 2, oText.dFontHeight),
+                                           this.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + 3.0 * Math.PI / 2.0, oText.dFontHeight + Math.Abs(dVerOffsetTextDist)));
             }
             oShapeList.Add(extensionLine1);
             oShapeList.Add(extensionLine2);
@@ -344,8 +344,8 @@ namespace MathLib
         {
             cDimension newDim = new cDimension();
             newDim.sName = this.sName;
-            newDim.pS = this.pS.Clone() as cPoint;
-            newDim.pE = this.pE.Clone() as cPoint;
+            newDim.pS = this.pS?.Clone() as cPoint;
+            newDim.pE = this.pE?.Clone() as cPoint;
             // Throws when alignment is null; constructors that take two points set it to a new
             // line in CreateBasePolyShape, so it is only null if that step never ran.
             newDim.alignment = alignment.Clone();
@@ -358,8 +358,13 @@ namespace MathLib
             this.oShapeList.ForEach(shp => newDim.oShapeList.Add(shp.Clone()));
             newDim.dVerOffsetTextDist = this.dVerOffsetTextDist;
             newDim.dHorOffsetTextDist = this.dHorOffsetTextDist;
-            // bAngularDim, xLine1, xLine2 and arcPoint are not copied, so a clone of an angular
-            // dimension comes out linear.
+            newDim.bAngularDim = this.bAngularDim;
+            if (bAngularDim)
+            {
+                newDim.xLine1 = this.xLine1.Clone() as cLine;
+                newDim.xLine2 = this.xLine2.Clone() as cLine;
+                newDim.arcPoint = this.arcPoint.Clone() as cPoint;
+            }
             newDim.basePolyShape = this.basePolyShape.Clone() as cPolyShape;
             newDim.sDimStyle = this.sDimStyle;
             newDim.dArrowSize = this.dArrowSize;
@@ -425,19 +430,19 @@ namespace MathLib
 
         public override void MoveTo(double dist, cAzimuth directionAz)
         { //move the whole xObject to coordinates distX, distY from origin
-            // Dropping the alignment makes BasicCalc rebuild a straight line between the moved
+            // Dropping the alignment makes Update rebuild a straight line between the moved
             // points, because the old alignment no longer passes through them.
             alignment = null;
             pS = pS.CalcPolarCoords(directionAz, dist);
             pE = pE.CalcPolarCoords(directionAz, dist);
-            BasicCalc();
+            Update();
         }
         public override void MoveTo(double distX, double distY)
         { //move the whole xObject to coordinates distX, distY from origin
             alignment = null;
             pS.MoveTo(distX, distY);
             pE.MoveTo(distX, distY);
-            BasicCalc();
+            Update();
         }
     }
 
@@ -518,7 +523,7 @@ namespace MathLib
             BasicCalc();
         }
 
-        public virtual void CreateBasePolyShape()
+        public override void CreateBasePolyShape()
         {
             basePolyShape = new cPolyShape();
             if (alignment != null)

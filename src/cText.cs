@@ -25,6 +25,8 @@ namespace MathLib
         #region constructors
         public cText()
         {
+            sText = "";
+            pS = new cPoint();
             oAzS = new cAzimuth();
         }
         public cText(string text, cPoint centre, double fontHeight)

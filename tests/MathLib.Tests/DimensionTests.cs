@@ -61,6 +61,20 @@ namespace MathLib.Tests
         }
 
         [Fact]
+        public void NegativeOffsetPutsTheDimensionLineOnTheRight()
+        {
+            cDimension dim = new cDimension(new cPoint(0, 0), new cPoint(10, 0), "", -1);
+            double t = dim.oText.dLen, fh = dim.oText.dFontHeight;
+            Geometry.AssertPoint(5, -1, dim.oText.pS);
+            AssertLine(0, -1, 5 - 0.75 * t, -1, dim.oShapeList[1]);
+            AssertLine(10, -1, 5 + 0.75 * t, -1, dim.oShapeList[2]);
+            AssertLine(0, fh, 0, -1 - fh, dim.oShapeList[3]);
+            cDimension wide = new cDimension(new cPoint(0, 0), new cPoint(1.5, 0), "", -1);
+            AssertLine(0, -1, -fh, -1, wide.oShapeList[1]);
+            AssertLine(1.5, -1, 1.5 + fh, -1, wide.oShapeList[2]);
+        }
+
+        [Fact]
         public void CloneAndCopy()
         {
             cDimension dim = new cDimension(new cPoint(0, 0), new cPoint(10, 0), "", 1);
@@ -71,6 +85,7 @@ namespace MathLib.Tests
             cShape copy = dim.CopyTo(3, new cAzimuth(Math.PI / 2));
             AssertLine(0, 3, 10, 3, copy);
             Assert.Equal(10, copy.dLen, 10);
+            AssertLine(3, 4, 13, 4, dim.CopyTo(3, 4));
         }
 
         [Fact]
@@ -94,6 +109,20 @@ namespace MathLib.Tests
             AssertLine(9, 1, 9, 5, offset.oShapeList[1]);
             AssertLine(2, 0, 2, 1, dim.oShapeList[2]);
             AssertLine(10, 5, 9, 5, dim.oShapeList[3]);
+        }
+
+        [Fact]
+        public void AlongDimensionRebuildsWithoutPilingUpParts()
+        {
+            cAlongDimension dim = new cAlongDimension(new cPoint(2, 0), new cPoint(10, 5), PolyShapeTests.NewP(), 1);
+            dim.Update();
+            Assert.Equal(13, dim.dLen, 8);
+            Assert.Equal(4, dim.oShapeList.Count);
+            dim.MoveText(2);
+            Assert.Equal(4, dim.oShapeList.Count);
+            dim.MoveTo(0, 1);
+            Assert.Equal(4, dim.oShapeList.Count);
+            Assert.Equal(Math.Atan2(5, 8), dim.oText.oAzS.dValue, 8);
         }
 
         [Fact]
@@ -122,6 +151,7 @@ namespace MathLib.Tests
             AssertLine(0, 0, 0, 10, dim.xLine2);
             Geometry.AssertPoint(3, 3, dim.arcPoint);
             Assert.Equal("A=", dim.sPrefix);
+            Geometry.AssertPoint(3, 3, ((cDimension)dim.Clone()).arcPoint);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace MathLib
       dR = Math.Abs(radius);
       // Request a single intersection point; if the tangent lines do not meet, the centre is never
       // set and BasicCalc is skipped.
-      List<strIntersectionNode> points = tanLine1.IntersectionWith((cShape)tanLine2, true);
+      List<strIntersectionNode> points = tanLine1.IntersectionWith(tanLine2, true);
       if (points.Any())
       {
         cAzimuth aStart, aBack;
@@ -49,7 +49,7 @@ namespace MathLib
         }
         // The centre is where the two offset tangents meet; both offsets are dR from their
         // tangent, so the circle touches both lines.
-        points = lStart.IntersectionWith((cShape)lBack, true);
+        points = lStart.IntersectionWith(lBack, true);
         if (points.Any())
           pCen = points.First().intersectionPoint;
         BasicCalc();
@@ -265,15 +265,15 @@ namespace MathLib
     {
       List<strIntersectionNode> lResult = new List<strIntersectionNode>();
       if (shp is cLine)
-        lResult = ((cLine)shp).IntersectionWith((cShape)this, SinglePointFlag);
+        lResult = ((cLine)shp).IntersectionWith(this, SinglePointFlag);
       else if (shp is cArc)
-        lResult = ((cArc)shp).IntersectionWith((cShape)this, SinglePointFlag);
+        lResult = ((cArc)shp).IntersectionWith(this, SinglePointFlag);
       else if (shp is cClothoid)
-        lResult = ((cClothoid)shp).IntersectionWith((cShape)this, SinglePointFlag);
+        lResult = ((cClothoid)shp).IntersectionWith(this, SinglePointFlag);
       else if (shp is cTransitionCurve)
         lResult = this.IntersectionWith(((cTransitionCurve)shp).oPolyshape, SinglePointFlag);
       else if (shp is cPolyShape)
-        lResult = ((cPolyShape)shp).IntersectionWith((cShape)this, SinglePointFlag);
+        lResult = ((cPolyShape)shp).IntersectionWith(this, SinglePointFlag);
       else if (shp is cCircle)
         lResult = this.IntersectionWith((cCircle)shp, SinglePointFlag);
       strIntersectionNode node;
@@ -309,13 +309,13 @@ namespace MathLib
           pIntersect1 = pCen.CalcPolarCoords(lcts.oAzS, distc1c2 + myCircle.dR);
         else
           pIntersect1 = pCen.CalcPolarCoords(lcts.oAzS + Math.PI, dR);
-        result.Add(new strIntersectionNode(pIntersect1, (cShape)this, true, (cShape)myCircle, true));
+        result.Add(new strIntersectionNode(pIntersect1, this, true, myCircle, true));
       }
       else if (Math.Abs(distc1c2 - (dR + myCircle.dR)) < cConstants.Accuracy)
       {
         // the lcts is parallel with external bound
         pIntersect1 = pCen.CalcPolarCoords(lcts.oAzS, dR);
-        result.Add(new strIntersectionNode(pIntersect1, (cShape)this, true, (cShape)myCircle, true));
+        result.Add(new strIntersectionNode(pIntersect1, this, true, myCircle, true));
       }
       else if (distc1c2 < (dR + myCircle.dR) && distc1c2 > Math.Abs(dR - myCircle.dR))
       {
@@ -338,8 +338,8 @@ namespace MathLib
         // line between the centres.
         pIntersect1 = pTemp1.CalcPolarCoords(lcts.oAzS + (Math.PI / 2), temp2);
         pIntersect2 = pTemp1.CalcPolarCoords(lcts.oAzS + (3 * Math.PI / 2), temp2);
-        result.Add(new strIntersectionNode(pIntersect1, (cShape)this, true, (cShape)myCircle, true));
-        result.Add(new strIntersectionNode(pIntersect2, (cShape)this, true, (cShape)myCircle, true));
+        result.Add(new strIntersectionNode(pIntersect1, this, true, myCircle, true));
+        result.Add(new strIntersectionNode(pIntersect2, this, true, myCircle, true));
       }
       return result;
     }

@@ -156,16 +156,16 @@ namespace MathLib
             // A null alignment makes CreateBasePolyShape fall back to a straight line from pS to
             // pE.
             alignment = null;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             BasicCalc();
         }
         public cDimension(cPoint p1, cPoint p2, string Prefix, double VerOffsetTextDist)
         {
             iShape_type = (int)TypeStandards.ShapeType.Dim;
             alignment = null;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
 
             sPrefix = Prefix;
             dVerOffsetTextDist = VerOffsetTextDist;
@@ -176,8 +176,8 @@ namespace MathLib
         {
             iShape_type = (int)TypeStandards.ShapeType.Dim;
             alignment = null;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             sPrefix = Prefix;
             this.sSuffix = sSuffix;
             dVerOffsetTextDist = 0;
@@ -186,8 +186,8 @@ namespace MathLib
         }
         public cDimension(cPoint p1, cPoint p2, cPolyShape myAlignment,  double VerOffsetTextDist)
         {
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             dVerOffsetTextDist = VerOffsetTextDist;
             alignment = myAlignment;
             BasicCalc();
@@ -201,7 +201,7 @@ namespace MathLib
         {
             xLine1 = tempLine1.Clone() as cLine;
             xLine2 = tempLine2.Clone() as cLine;
-            arcPoint = tempArcPoint.Clone() as cPoint;
+            arcPoint = tempArcPoint.Clone();
             bAngularDim = true;
             sPrefix = tempPrefix;
         }
@@ -254,7 +254,7 @@ namespace MathLib
 
             // A positive offset moves the dimension line to the left, a negative one to the right;
             // zero uses an unshifted clone.
-            if (dVerOffsetTextDist != 0) PolyShapeToOffset = basePolyShape.Offset(dVerOffsetTextDist) as cPolyShape;
+            if (dVerOffsetTextDist != 0) PolyShapeToOffset = basePolyShape.Offset(dVerOffsetTextDist);
             else PolyShapeToOffset = basePolyShape.Clone() as cPolyShape;
 
             // A precision of -1 or less switches to the override text even when it is empty.
@@ -284,8 +284,8 @@ namespace MathLib
             // tail.
             if (oText.dLen > dLen)
             { //flip the arrows because the text is wider than the shape
-                tailLeftLine = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzS.Reverse(), oText.dFontHeight);
-                tailRightLine = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + ((int)(Math.Sign(dVerOffsetTextDist))) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzE, oText.dFontHeight);
+                tailLeftLine = new cLine(basePolyShape.pS.CalcPolarCoords(PolyShapeToOffset.oAzS + Math.Sign(dVerOffsetTextDist) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzS.Reverse(), oText.dFontHeight);
+                tailRightLine = new cLine(basePolyShape.pE.CalcPolarCoords(PolyShapeToOffset.oAzE + Math.Sign(dVerOffsetTextDist) * Math.PI / 2.0, Math.Abs(dVerOffsetTextDist)), PolyShapeToOffset.oAzE, oText.dFontHeight);
                 oText.pS.MoveTo(oText.pS, tailRightLine.pE.CalcPolarCoords(PolyShapeToOffset.oAzE, 0.5 * oText.dFontHeight));
             }
             else
@@ -344,8 +344,8 @@ namespace MathLib
         {
             cDimension newDim = new cDimension();
             newDim.sName = this.sName;
-            newDim.pS = this.pS?.Clone() as cPoint;
-            newDim.pE = this.pE?.Clone() as cPoint;
+            newDim.pS = this.pS?.Clone();
+            newDim.pE = this.pE?.Clone();
             // Throws when alignment is null; constructors that take two points set it to a new
             // line in CreateBasePolyShape, so it is only null if that step never ran.
             newDim.alignment = alignment.Clone();
@@ -363,7 +363,7 @@ namespace MathLib
             {
                 newDim.xLine1 = this.xLine1.Clone() as cLine;
                 newDim.xLine2 = this.xLine2.Clone() as cLine;
-                newDim.arcPoint = this.arcPoint.Clone() as cPoint;
+                newDim.arcPoint = this.arcPoint.Clone();
             }
             newDim.basePolyShape = this.basePolyShape.Clone() as cPolyShape;
             newDim.sDimStyle = this.sDimStyle;
@@ -469,16 +469,16 @@ namespace MathLib
         {
             iShape_type = (int)TypeStandards.ShapeType.Dim;
             alignment = null;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             BasicCalc();
         }
         public cAlongDimension(cPoint p1, cPoint p2, string Prefix, double VerOffsetTextDist)
         {
             iShape_type = (int)TypeStandards.ShapeType.Dim;
             alignment = null;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             sPrefix = Prefix;
             dVerOffsetTextDist = VerOffsetTextDist;
             BasicCalc();
@@ -486,15 +486,15 @@ namespace MathLib
         public cAlongDimension(cPoint p1, cPoint p2, cShape myAlignment)
         {
             alignment = myAlignment;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             BasicCalc();
         }
         public cAlongDimension(cPoint p1, cPoint p2, cShape myAlignment, double VerOffsetTextDist)
         {
             alignment = myAlignment;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             dVerOffsetTextDist = VerOffsetTextDist;
             oText.iPrecision = 3;
             oText.dFontHeight = 1;
@@ -503,8 +503,8 @@ namespace MathLib
         public cAlongDimension(cPoint p1, cPoint p2, cShape myAlignment, double VerOffsetTextDist, string dimStyle)
         {
             alignment = myAlignment;
-            pS = p1.Clone() as cPoint;
-            pE = p2.Clone() as cPoint;
+            pS = p1.Clone();
+            pE = p2.Clone();
             dVerOffsetTextDist = VerOffsetTextDist;
             oText.iPrecision = 3;
             oText.dFontHeight = 1;
@@ -598,8 +598,8 @@ namespace MathLib
         {
             cAlongDimension newDim = new cAlongDimension();
             newDim.sName = this.sName;
-            newDim.pS = this.pS.Clone() as cPoint;
-            newDim.pE = this.pE.Clone() as cPoint;
+            newDim.pS = this.pS.Clone();
+            newDim.pE = this.pE.Clone();
             // Throws when alignment is null, the same as cDimension.Clone.
             newDim.alignment = alignment.Clone();
             newDim.sTextOverride = this.sTextOverride;

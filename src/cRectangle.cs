@@ -52,19 +52,19 @@ namespace MathLib
             // Sides run corner to corner in order (start, same X as start, end, same Y as start,
             // back to start), so side 0 and side 1 meet at a right angle and sides 0 and 2 are
             // opposite, which BasicCalc relies on.
-            oSidePolyShape.oShapeList = new List<cShape> { (cShape)new cLine(diagonalLine.pS, new cPoint(diagonalLine.pS.dX, diagonalLine.pE.dY)),
-                (cShape)new cLine(new cPoint(diagonalLine.pS.dX, diagonalLine.pE.dY), diagonalLine.pE),
-                (cShape)new cLine(diagonalLine.pE, new cPoint(diagonalLine.pE.dX,  diagonalLine.pS.dY)),
-                (cShape)new cLine(new cPoint(diagonalLine.pE.dX,  diagonalLine.pS.dY), diagonalLine.pS)};
+            oSidePolyShape.oShapeList = new List<cShape> { new cLine(diagonalLine.pS, new cPoint(diagonalLine.pS.dX, diagonalLine.pE.dY)),
+                new cLine(new cPoint(diagonalLine.pS.dX, diagonalLine.pE.dY), diagonalLine.pE),
+                new cLine(diagonalLine.pE, new cPoint(diagonalLine.pE.dX,  diagonalLine.pS.dY)),
+                new cLine(new cPoint(diagonalLine.pE.dX,  diagonalLine.pS.dY), diagonalLine.pS)};
             oSidePolyShape.Update();
             BasicCalc();
         }
         public cRectangle(cPoint pStart, cPoint pEnd)
         {
-            oSidePolyShape.oShapeList = new List<cShape> { (cShape)new cLine(pStart,  new cPoint(pStart.dX, pEnd.dY)),
-                (cShape)new cLine(new cPoint(pStart.dX, pEnd.dY), pEnd),
-                (cShape)new cLine(pEnd,  new cPoint(pEnd.dX, pStart.dY)),
-                (cShape)new cLine(new cPoint(pEnd.dX, pStart.dY), pStart)};
+            oSidePolyShape.oShapeList = new List<cShape> { new cLine(pStart,  new cPoint(pStart.dX, pEnd.dY)),
+                new cLine(new cPoint(pStart.dX, pEnd.dY), pEnd),
+                new cLine(pEnd,  new cPoint(pEnd.dX, pStart.dY)),
+                new cLine(new cPoint(pEnd.dX, pStart.dY), pStart)};
             oSidePolyShape.Update();
             BasicCalc();
         }
@@ -73,10 +73,10 @@ namespace MathLib
             // The far corner is the start moved by distX and distY; e.g. start (1,2) with 3 and 4
             // gives corner (4,6).
             cPoint pEnd = pStart.CalcPolarCoords(distX, distY);
-            oSidePolyShape.oShapeList = new List<cShape> { (cShape)new cLine(pStart,  new cPoint(pStart.dX, pEnd.dY)),
-                (cShape)new cLine(new cPoint(pStart.dX, pEnd.dY), pEnd),
-                (cShape)new cLine(pEnd,  new cPoint(pEnd.dX, pStart.dY)),
-                (cShape)new cLine(new cPoint(pEnd.dX, pStart.dY), pStart)};
+            oSidePolyShape.oShapeList = new List<cShape> { new cLine(pStart,  new cPoint(pStart.dX, pEnd.dY)),
+                new cLine(new cPoint(pStart.dX, pEnd.dY), pEnd),
+                new cLine(pEnd,  new cPoint(pEnd.dX, pStart.dY)),
+                new cLine(new cPoint(pEnd.dX, pStart.dY), pStart)};
             oSidePolyShape.Update();
             BasicCalc();
         }

@@ -97,7 +97,7 @@ namespace MathLib
     public void GetPstartPend(cLine tanLine1, cLine tanLine2)
     {
       cPoint pIntersect = new cPoint();
-      List<strIntersectionNode> lInters = tanLine1.IntersectionWith((cShape)tanLine2);
+      List<strIntersectionNode> lInters = tanLine1.IntersectionWith(tanLine2);
       if (lInters.Count > 0)
       {
         pIntersect = lInters[0].intersectionPoint;
@@ -138,7 +138,7 @@ namespace MathLib
       {
         GetParameters(length, ref newPoint, ref oAz);
         newLine = new cLine(lastPt, newPoint);
-        oPolyshape.oShapeList.Add((cShape)newLine);
+        oPolyshape.oShapeList.Add(newLine);
         length += partLength;
         lastPt = newPoint;
       }
@@ -150,7 +150,7 @@ namespace MathLib
         GetParameters(dHLen, ref newPoint, ref oAz);
         // The last piece always ends exactly at pE, so the chain closes on the end point.
         newLine = new cLine(lastPt, pE);
-        oPolyshape.oShapeList.Add((cShape)newLine);
+        oPolyshape.oShapeList.Add(newLine);
       }
       oPolyshape.BasicCalc();
       this.dLen = this.oPolyshape.dLen;
@@ -207,7 +207,7 @@ namespace MathLib
       cLine lVertInterStart = new cLine(pS, oAzS + (Math.PI / 2));
       List<cPoint> lTempP = new List<cPoint>();
 
-      lThis = lVertInterEnd.IntersectionWith((cShape)lVertInterStart, false);
+      lThis = lVertInterEnd.IntersectionWith(lVertInterStart, false);
       if (lThis.Count > 0)
       {
         pIntersect1 = lThis[0].intersectionPoint;

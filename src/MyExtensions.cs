@@ -407,14 +407,14 @@ namespace MathLib
                     // The position is looked up again by equality on each pass because earlier
                     // merges remove and insert entries and shift the indices.
                     int ind = ShapeList.FindIndex(sh => sh.IsEqual(shp));
-                    // A small shape is merged only into neighbouring type-7 shapes, whose parts
-                    // are flattened into the new polyshape. If neither neighbour is type 7,
+                    // A small shape is merged only into neighbouring poly shapes, whose parts
+                    // are flattened into the new polyshape. If neither neighbour is one,
                     // nothing changes.
                     if (ind > 0 && ind < ShapeList.Count - 1)
                     {
                         cShape prev = ShapeList[ind - 1];
                         cShape next = ShapeList[ind + 1];
-                        if (prev.iShape_type == 7 && next.iShape_type == 7)
+                        if (prev.iShape_type == (int)Shape_Type.POLYSHAPE && next.iShape_type == (int)Shape_Type.POLYSHAPE)
                         {
                             newShapeList.AddRange(((cPolyShape)prev).oShapeList);
                             newShapeList.Add(shp);
@@ -426,7 +426,7 @@ namespace MathLib
                             // prev, shp and next at the same position.
                             ind--;
                         }
-                        else if (prev.iShape_type == 7)
+                        else if (prev.iShape_type == (int)Shape_Type.POLYSHAPE)
                         {
                             newShapeList.AddRange(((cPolyShape)prev).oShapeList);
                             newShapeList.Add(shp);
@@ -434,7 +434,7 @@ namespace MathLib
                             ShapeList.RemoveAt(ShapeList.FindIndex(sh => sh.IsEqual(shp)));
                             ind--;
                         }
-                        else if (next.iShape_type == 7)
+                        else if (next.iShape_type == (int)Shape_Type.POLYSHAPE)
                         {
                             newShapeList.Add(shp);
                             newShapeList.AddRange(((cPolyShape)next).oShapeList);
@@ -447,7 +447,7 @@ namespace MathLib
                     else if (ind == 0 && ShapeList.Count > 1)
                     {
                         cShape next = ShapeList[ind + 1];
-                        if (next.iShape_type == 7)
+                        if (next.iShape_type == (int)Shape_Type.POLYSHAPE)
                         {
                             newShapeList.Add(shp);
                             newShapeList.AddRange(((cPolyShape)next).oShapeList);
@@ -459,7 +459,7 @@ namespace MathLib
                     else if (ind > 0) // last index
                     {
                         cShape prev = ShapeList[ind - 1];
-                        if (prev.iShape_type == 7)
+                        if (prev.iShape_type == (int)Shape_Type.POLYSHAPE)
                         {
                             newShapeList.AddRange(((cPolyShape)prev).oShapeList);
                             newShapeList.Add(shp);
@@ -497,21 +497,21 @@ namespace MathLib
                     nextSh = shpList[i];
 
                     // Consecutive shapes with equal start azimuth are chained from the start of
-                    // the first run shape to the end of the current one. A type-7 shape joins the
+                    // the first run shape to the end of the current one. A poly shape joins the
                     // run only if all of its parts share that azimuth.
-                    if (firstSh.iShape_type == 2 && nextSh.iShape_type == 2 && firstSh.oAzS.IsEqual(nextSh.oAzS))
+                    if (firstSh.iShape_type == (int)Shape_Type.LINE && nextSh.iShape_type == (int)Shape_Type.LINE && firstSh.oAzS.IsEqual(nextSh.oAzS))
                     {
                         newLine = new cLine(firstSh.pS, nextSh.pE);
                     }
-                    else if (firstSh.iShape_type == 2 && nextSh.iShape_type == 7 && firstSh.oAzS.IsEqual(nextSh.oAzS) && ((cPolyShape)nextSh).oShapeList.All(sh => sh.oAzS.IsEqual(firstSh.oAzS)))
+                    else if (firstSh.iShape_type == (int)Shape_Type.LINE && nextSh.iShape_type == (int)Shape_Type.POLYSHAPE && firstSh.oAzS.IsEqual(nextSh.oAzS) && ((cPolyShape)nextSh).oShapeList.All(sh => sh.oAzS.IsEqual(firstSh.oAzS)))
                     {
                         newLine = new cLine(firstSh.pS, nextSh.pE);
                     }
-                    else if (firstSh.iShape_type == 7 && nextSh.iShape_type == 2 && firstSh.oAzS.IsEqual(nextSh.oAzS) && ((cPolyShape)firstSh).oShapeList.All(sh => sh.oAzS.IsEqual(nextSh.oAzS)))
+                    else if (firstSh.iShape_type == (int)Shape_Type.POLYSHAPE && nextSh.iShape_type == (int)Shape_Type.LINE && firstSh.oAzS.IsEqual(nextSh.oAzS) && ((cPolyShape)firstSh).oShapeList.All(sh => sh.oAzS.IsEqual(nextSh.oAzS)))
                     {
                         newLine = new cLine(firstSh.pS, nextSh.pE);
                     }
-                    else if (firstSh.iShape_type == 3 && nextSh.iShape_type == 3 && cConstants.IsEqual(firstSh.dR, nextSh.dR) && firstSh.pCen.IsEqual(nextSh.pCen))
+                    else if (firstSh.iShape_type == (int)Shape_Type.ARC && nextSh.iShape_type == (int)Shape_Type.ARC && cConstants.IsEqual(firstSh.dR, nextSh.dR) && firstSh.pCen.IsEqual(nextSh.pCen))
                     {
                         newArc = new cArc(firstSh.pS, nextSh.pE, firstSh.pMid);
                     }

@@ -1,8 +1,7 @@
 namespace MathLib
 {
     /// <summary>
-    /// Type codes kept in cShape.iShape_type. MyExtensions compares them with the numbers 2, 3
-    /// and 7.
+    /// Type codes kept in cShape.iShape_type.
     /// </summary>
     public enum Shape_Type
     {

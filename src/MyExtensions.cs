@@ -31,7 +31,6 @@ namespace MathLib
         public static bool ProjectionOf(this List<cShape> shpList, cPoint pSrc, ref cPoint projectionPoint)
         {
             bool IsFound = false;
-            List<strIntersectionNode> pointList = new List<strIntersectionNode>();
             List<cPoint> newList = new List<cPoint>();
             // For an empty list, projectionPoint is left untouched and the result is false.
             if (shpList.Any())
@@ -69,8 +68,7 @@ namespace MathLib
         public static string ToOrdinal(this int number)
         {
 
-            string Result = "";
-            Result = ConvertNumbertoWords(number);
+            string Result = ConvertNumbertoWords(number);
             // The trailing backslash and space trim leaves the word form ending in its last word
             // for the suffix checks below. Twelve and the tens change their ending; all other
             // endings just get "th".
@@ -258,7 +256,6 @@ namespace MathLib
             // Arrange3D returns a new list and its result is ignored here, so the points keep
             // their given order; projectionPts[0] and the last entry follow that order.
             Arrange3D(asBuiltPointList);
-            cLine Line;
             int nCount = asBuiltPointList.Count;
             /// Linear Regression https://www.mathsisfun.com/data/least-squares-regression.html
             double avgX = asBuiltPointList.Average(point => point.dX);
@@ -296,8 +293,7 @@ namespace MathLib
                 linearRegressionLine.ProjectionOf(asBuiltPointList.OrderBy(p => p.dY).First(), ref startPoint);
                 linearRegressionLine.ProjectionOf(asBuiltPointList.OrderBy(p => p.dY).Last(), ref endPoint);
             }
-            Line = new cLine(startPoint, endPoint);
-            return Line;
+            return new cLine(startPoint, endPoint);
         }
 
         /***************************************************************************/

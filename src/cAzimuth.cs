@@ -95,8 +95,7 @@ namespace MathLib
 
         public cAzimuth Clone()
         {
-            cAzimuth Az = new cAzimuth(dValue);
-            return Az;
+            return new cAzimuth(dValue);
         }
 
         /// <summary>
@@ -527,7 +526,7 @@ namespace MathLib
         /// </summary>
         public cAzimuth GetMidWith(cAzimuth Az2)
         {
-            cAzimuth AzOut = new cAzimuth();
+            cAzimuth AzOut;
             if (Az2 > this)
                 AzOut = this + (Az2 - this) / 2;
             else

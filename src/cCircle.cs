@@ -193,17 +193,12 @@ namespace MathLib
     }
     public override cAzimuth GetAzimuth(cPoint myPoint)
     {
-      cAzimuth azToReturn = new cAzimuth();
       // The tangent is a quarter turn from the radial direction.
-      azToReturn = this.pCen.GetAzimuth(myPoint) + (Math.PI / 2d);
-      return azToReturn;
+      return this.pCen.GetAzimuth(myPoint) + (Math.PI / 2d);
     }
     public override cAzimuth GetAzimuth(double myLen)
     {
-      cAzimuth azToReturn = new cAzimuth();
-      cPoint tempP = GetPoint(myLen);
-      azToReturn = GetAzimuth(tempP);
-      return azToReturn;
+      return GetAzimuth(GetPoint(myLen));
     }
     public bool BelongToTheSameSide(cPoint p1, cPoint p2)
     {
@@ -482,7 +477,7 @@ namespace MathLib
     public override cLine MinDistTo(cCircle myCircle, out List<cLine> minLines)
     {
       minLines = new List<cLine>();
-      cLine minDist = new cLine();
+      cLine minDist;
       cLine lcc;
       //If the 2 circles intersect, the shortest line connecting them is a point
       List<strIntersectionNode> intPoints = this.IntersectionWith(myCircle, false);

@@ -15,7 +15,7 @@ namespace MathLib
         /// </summary>
         public double[] Quadratic(double dA, double dB, double dC)
         {
-            double[] dSols = new double[2];
+            double[] dSols;
             double dDiscr = Math.Pow(dB, 2) - 4 * dA * dC;
 
             if (dDiscr >= -cConstants.Accuracy)

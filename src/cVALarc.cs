@@ -96,7 +96,7 @@ namespace MathLib
     }
     public void GetPstartPend(cLine tanLine1, cLine tanLine2)
     {
-      cPoint pIntersect = new cPoint();
+      cPoint pIntersect;
       List<strIntersectionNode> lInters = tanLine1.IntersectionWith(tanLine2);
       if (lInters.Count > 0)
       {
@@ -191,7 +191,7 @@ namespace MathLib
     {
       //Variables
       cPoint ptx = new cPoint();
-      cPoint pIntersect1 = new cPoint();
+      cPoint pIntersect1;
       cPoint pIntersect2 = new cPoint();
       cAzimuth az;
       cLine lt;
@@ -205,7 +205,6 @@ namespace MathLib
 
       cLine lVertInterEnd = new cLine(pE, oAzE + (Math.PI / 2), dR);
       cLine lVertInterStart = new cLine(pS, oAzS + (Math.PI / 2));
-      List<cPoint> lTempP = new List<cPoint>();
 
       lThis = lVertInterEnd.IntersectionWith(lVertInterStart, false);
       if (lThis.Count > 0)
@@ -308,7 +307,7 @@ namespace MathLib
     /// <returns>The coordinates of point on the parabola string</returns>
     public override cPoint GetPoint(double dL)
     {
-      cPoint ptr = new cPoint();
+      cPoint ptr;
       if (dL < 0)
         dL = 0;
       // Past the horizontal span, the point is the end point.
@@ -323,7 +322,7 @@ namespace MathLib
     public cPoint BasicValArcPoint(double dL, double dRad)
     {
       double azT, Xr, Yz;
-      cPoint ptr = null;
+      cPoint ptr;
       // A zero radius returns the origin; a zero length gives the start point.
       if (Math.Abs(dRad) > cConstants.Accuracy)
       {

@@ -290,8 +290,8 @@ namespace MathLib
     private List<strIntersectionNode> IntersectionWith(cCircle myCircle, bool SinglePointFlag)
     {
       List<strIntersectionNode> result = new List<strIntersectionNode>();
-      double temp1, temp2, distc1c2, angle;
-      cPoint pTemp1, pIntersect1, pIntersect2;
+      double dSagitta, dHalfChord, distc1c2, angle;
+      cPoint pChordFoot, pIntersect1, pIntersect2;
       cLine lcts;
       lcts = new cLine(pCen, myCircle.pCen);
       distc1c2 = lcts.dLen;
@@ -318,21 +318,21 @@ namespace MathLib
         if (dR > myCircle.dR)
         {
           angle = Math.Acos((Math.Pow(dR, 2) + Math.Pow(distc1c2, 2) - Math.Pow(myCircle.dR, 2)) / (2 * dR * distc1c2));
-          temp1 = dR * (1 - Math.Cos(angle));
-          pTemp1 = pCen.CalcPolarCoords(lcts.oAzS, dR - temp1);
-          temp2 = dR * Math.Sin(angle);
+          dSagitta = dR * (1 - Math.Cos(angle));
+          pChordFoot = pCen.CalcPolarCoords(lcts.oAzS, dR - dSagitta);
+          dHalfChord = dR * Math.Sin(angle);
         }
         else
         {
           angle = Math.Acos((Math.Pow(myCircle.dR, 2) + Math.Pow(distc1c2, 2) - Math.Pow(dR, 2)) / (2 * myCircle.dR * distc1c2));
-          temp1 = myCircle.dR * (1 - Math.Cos(angle));
-          pTemp1 = myCircle.pCen.CalcPolarCoords(lcts.oAzS + Math.PI, myCircle.dR - temp1);
-          temp2 = myCircle.dR * Math.Sin(angle);
+          dSagitta = myCircle.dR * (1 - Math.Cos(angle));
+          pChordFoot = myCircle.pCen.CalcPolarCoords(lcts.oAzS + Math.PI, myCircle.dR - dSagitta);
+          dHalfChord = myCircle.dR * Math.Sin(angle);
         }
         // The two points sit half a chord to either side of the chord foot, perpendicular to the
         // line between the centres.
-        pIntersect1 = pTemp1.CalcPolarCoords(lcts.oAzS + (Math.PI / 2), temp2);
-        pIntersect2 = pTemp1.CalcPolarCoords(lcts.oAzS + (3 * Math.PI / 2), temp2);
+        pIntersect1 = pChordFoot.CalcPolarCoords(lcts.oAzS + (Math.PI / 2), dHalfChord);
+        pIntersect2 = pChordFoot.CalcPolarCoords(lcts.oAzS + (3 * Math.PI / 2), dHalfChord);
         result.Add(new strIntersectionNode(pIntersect1, this, true, myCircle, true));
         result.Add(new strIntersectionNode(pIntersect2, this, true, myCircle, true));
       }
@@ -433,13 +433,13 @@ namespace MathLib
       List<cShape> lToReturn = new List<cShape>();
       if (myPoint.BelongTo(this))
       {
-        cPoint pTemp;
+        cPoint pOpposite;
         // The diametrically opposite point is found from the azimuth towards the centre at
         // distance 2R. The two half arcs leave in opposite tangent directions.
-        cAzimuth aTemp = myPoint.GetAzimuth(pCen);
-        pTemp = myPoint.CalcPolarCoords(aTemp, 2 * dR);
-          lToReturn.Add(new cArc(myPoint, pTemp, aTemp + (Math.PI / 2d)));
-          lToReturn.Add(new cArc(myPoint, pTemp, aTemp - (Math.PI / 2d)));
+        cAzimuth aToCentre = myPoint.GetAzimuth(pCen);
+        pOpposite = myPoint.CalcPolarCoords(aToCentre, 2 * dR);
+          lToReturn.Add(new cArc(myPoint, pOpposite, aToCentre + (Math.PI / 2d)));
+          lToReturn.Add(new cArc(myPoint, pOpposite, aToCentre - (Math.PI / 2d)));
       }
       return lToReturn;
     }

@@ -118,11 +118,11 @@ namespace MathLib
         cLine linex = new cLine(pIntersect, new cAzimuth(0));
         cLine linexm = new cLine(pIntersect, new cAzimuth(Math.PI));
         //Calculate azimuths
-        double ddd1 = lt1.GetIncludedAngleWith(linex);
-        double ddd2 = lt2.GetIncludedAngleWith(linexm);
+        double dAngle1 = lt1.GetIncludedAngleWith(linex);
+        double dAngle2 = lt2.GetIncludedAngleWith(linexm);
         //Calculate Pstart and Pend
-        pS = lt1.GetPoint(Math.Abs(T1value / Math.Cos(ddd1)));
-        pE = lt2.GetPoint(Math.Abs(T2value / Math.Cos(ddd2)));
+        pS = lt1.GetPoint(Math.Abs(T1value / Math.Cos(dAngle1)));
+        pE = lt2.GetPoint(Math.Abs(T2value / Math.Cos(dAngle2)));
       }
     }
     private void CreatePolyshape()
